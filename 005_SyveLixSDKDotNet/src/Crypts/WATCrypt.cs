@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace SyveLix.SDK.DotNet.Crypts
+{
+    /// <summary>
+    /// String Encoder for transparent encoding channels
+    /// </summary>
+    class WATCrypt
+    {
+        private byte[] skey = new byte[8];
+        /// <summary>
+        /// WAT Transparent Cryption
+        /// </summary>
+        /// <param name="strKey">8 bytes ASCII Code stand for Key</param>
+        public WATCrypt(string strKey)
+        {
+            skey = System.Text.Encoding.ASCII.GetBytes(strKey);
+        }
+
+        #region De/Encryption
+        /// <summary>
+        /// Encrypt data
+        /// </summary>
+        /// <param name="p_data">Plane text input</param>
+        public string Encrypt(string p_data)
+        {
+            if (skey.Length != 8)
+            {
+                throw new Exception("Invalid key. Key length must be 8 byte.");
+            }
+            DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
+            dsp.Key = skey;
+            dsp.IV = skey;
+            var memorystream = new System.IO.MemoryStream();
+            var cryptostreamEncr = new CryptoStream(memorystream, dsp.CreateEncryptor(), CryptoStreamMode.Write);
+
+            byte[] inputBUFF = Encoding.UTF8.GetBytes(p_data.ToCharArray());
+            cryptostreamEncr.Write(inputBUFF, 0, inputBUFF.Length);
+            cryptostreamEncr.FlushFinalBlock();
+            return Convert.ToBase64String(memorystream.ToArray());
+        }
+        /// <summary>
+        /// Decrypt a cipher text with KEY
+        /// </summary>
+        /// <param name="p_data">BASE64-encoded cipher text</param>
+        /// <returns></returns>
+        public string Decrypt(string p_data)
+        {
+            DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
+            dsp.Key = skey;
+            dsp.IV = skey;
+            var memorystream = new System.IO.MemoryStream();
+            var cryptostream = new CryptoStream(memorystream, dsp.CreateDecryptor(), CryptoStreamMode.Write);
+
+            byte[] inputBUFF = Convert.FromBase64String(p_data);
+            cryptostream.Write(inputBUFF, 0, inputBUFF.Length);
+            cryptostream.FlushFinalBlock();
+
+            return Encoding.UTF8.GetString(memorystream.GetBuffer()).Trim('\0');
+        }
+        #endregion
+    }
+}
