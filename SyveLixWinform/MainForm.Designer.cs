@@ -56,6 +56,9 @@ namespace SyveLix.Winform
             this.btnPath = new Button();
             this.panel2 = new Panel();
             this.lbStatus = new Label();
+            this.panel7 = new Panel();
+            this.BookListBox = new ListBox();
+            this.ImportButton = new Button();
             this.panel1.SuspendLayout();
             this.tableLayoutPanel3.SuspendLayout();
             this.tableLayoutPanel5.SuspendLayout();
@@ -63,6 +66,7 @@ namespace SyveLix.Winform
             this.tableLayoutPanel2.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             this.panel2.SuspendLayout();
+            this.panel7.SuspendLayout();
             this.SuspendLayout();
             // 
             // panel1
@@ -397,15 +401,49 @@ namespace SyveLix.Winform
             this.lbStatus.TabIndex = 0;
             this.lbStatus.Text = "Status...";
             // 
+            // panel7
+            // 
+            this.panel7.Controls.Add(this.BookListBox);
+            this.panel7.Controls.Add(this.ImportButton);
+            this.panel7.Dock = DockStyle.Right;
+            this.panel7.Location = new Point(387, 0);
+            this.panel7.Name = "panel7";
+            this.panel7.Padding = new Padding(3);
+            this.panel7.Size = new Size(250, 381);
+            this.panel7.TabIndex = 2;
+            // 
+            // BookListBox
+            // 
+            this.BookListBox.Dock = DockStyle.Fill;
+            this.BookListBox.Font = new Font("맑은 고딕", 9.75F, FontStyle.Regular, GraphicsUnit.Point);
+            this.BookListBox.Location = new Point(3, 3);
+            this.BookListBox.Name = "BookListBox";
+            this.BookListBox.Size = new Size(244, 335);
+            this.BookListBox.TabIndex = 0;
+            // 
+            // ImportButton
+            // 
+            this.ImportButton.Dock = DockStyle.Bottom;
+            this.ImportButton.Font = new Font("맑은 고딕", 9.75F, FontStyle.Regular, GraphicsUnit.Point);
+            this.ImportButton.Location = new Point(3, 338);
+            this.ImportButton.Name = "ImportButton";
+            this.ImportButton.Size = new Size(244, 40);
+            this.ImportButton.TabIndex = 1;
+            this.ImportButton.Text = "Import";
+            this.ImportButton.UseVisualStyleBackColor = true;
+            this.ImportButton.Click += HandleImportButtonClick;
+            // 
             // MainForm
             // 
             this.AutoScaleDimensions = new SizeF(7F, 15F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(387, 381);
+            this.ClientSize = new Size(637, 381);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel7);
             this.Name = "MainForm";
             this.Text = "SyveLix";
+            this.Load += HandleMainFormLoad;
             this.panel1.ResumeLayout(false);
             this.tableLayoutPanel3.ResumeLayout(false);
             this.tableLayoutPanel5.ResumeLayout(false);
@@ -417,6 +455,7 @@ namespace SyveLix.Winform
             this.tableLayoutPanel1.PerformLayout();
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();
+            this.panel7.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
@@ -450,5 +489,8 @@ namespace SyveLix.Winform
         private Panel panel4;
         private Label lbPath;
         private Label lbStatus;
+        private Panel panel7;
+        private ListBox BookListBox;
+        private Button ImportButton;
     }
 }

@@ -1,4 +1,4 @@
-using SyveLix.SDK;
+using SyveLix.SDK.DotNet;
 
 namespace SyveLix.Winform
 {
@@ -18,6 +18,7 @@ namespace SyveLix.Winform
             btnGO.Enabled = false;
 
             poly = new Poly();
+            Importer = new EpubImporter(Repo);
         }
         private void btnPath_Click(object sender, EventArgs e)
         {
@@ -86,10 +87,11 @@ namespace SyveLix.Winform
             if (ret == 0)
             {
                 var model = string.Empty;
+                var serial = string.Empty;
                 var range = string.Empty;
-                var portNo = string.Empty;
+                var portNo = poly.GetComPortNumber();
 
-                ret = poly.GetInforData(ref model, ref range, ref portNo);
+                ret = poly.GetInforData(ref model, ref serial, ref range);
 
                 UpdateLabel(lbStatus, poly.GetStringMsg(ret));
 

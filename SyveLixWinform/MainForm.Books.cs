@@ -4,6 +4,9 @@ namespace SyveLix.Winform;
 
 public partial class MainForm : Form
 {
+    private readonly BookRepository Repo = new();
+    private readonly EpubImporter Importer;
+
     /// <summary>
     /// An async void handler has no caller to observe its exceptions, so every failure is caught
     /// and shown here.

@@ -21,6 +21,13 @@ namespace SyveLix.SDK
         public double StartPoint_nm;
         public double EndPoint_nm;
 
+        // Vendor driver of the monochromator and of the halogen light
+        private PolyDriver m_iPoly = new PolyDriver();
+        private PolyLightDriver m_iPolyLight = new PolyLightDriver();
+
+        // virtual Open
+        private bool m_bDummyPoly;
+
         /// <summary>
         ///  연결 해제
         /// </summary>
@@ -670,6 +677,36 @@ namespace SyveLix.SDK
             string portData = String.Empty;
 
             return (retVal, portData);
+        }
+
+        public int GetCurrentRaman(ref int CenterRaman, ref int BandwidthRaman, ref int StartPoint, ref int EndPoint, ref int BandwidthLeft, ref int BandwidtRight)
+        {
+            return 0;
+        }
+
+        public async Task<int> SetRamanStokes(double iExcWavelength, int iCenterRaman, int iBandwidthRaman)
+        {
+            return await Task.Run(async () =>
+            {
+                await Task.Delay(0);
+                return 0;
+            });
+        }
+
+        public async Task<int> SetAntiRamanStokes(double iExcWavelength, int iCenterRaman, int iBandwidthRaman)
+        {
+            return await Task.Run(async () =>
+            {
+                await Task.Delay(0);
+                return 0;
+            });
+        }
+
+        public string GetStringMsg(int code)
+        {
+            // Enum.GetName returns null for a code with no PolyMSG member, so the result falls
+            // back to an empty string. For example, 3 gives "MSG_SET_WAVE_OK" and 7 gives "".
+            return Enum.GetName(typeof(PolyMSG), code) ?? string.Empty;
         }
     }
 }

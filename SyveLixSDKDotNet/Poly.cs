@@ -348,7 +348,7 @@ namespace SyveLix.SDK.DotNet
         /// </summary>
         private SerialPort sPort = new SerialPort();
 
-        private WATCrypt m_crypt = new WATCrypt("YOUR_CRYPT_KEY");
+        private WATCrypt m_crypt = new WATCrypt(Environment.GetEnvironmentVariable("SYVELIX_CRYPT_KEY") ?? "YOUR_CRYPT_KEY");
         /// <summary>
         /// Stopwatch 객체
         /// </summary>
