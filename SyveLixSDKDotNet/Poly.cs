@@ -1253,8 +1253,8 @@ namespace SyveLix.SDK.DotNet
 
                 // iBandwidthRaman / 2 is integer division, so an odd bandwidth loses its half unit
                 // (for example 25 becomes 12) before the offset is applied in wavenumbers.
-                double LongageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift + (iBandwidthRaman / 2)), 1);
-                double shortageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift - (iBandwidthRaman / 2)), 1);
+                double LongageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift - (iBandwidthRaman / 2)), 1);
+                double shortageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift + (iBandwidthRaman / 2)), 1);
                 // The result is used as the FWHM key in the calibration lookup, so it has to match
                 // a whole-number FWHM column for SetWave to succeed.
                 possible_bandwidth = Math.Round(LongageWave - shortageWave, 0);
@@ -1308,8 +1308,8 @@ namespace SyveLix.SDK.DotNet
                 }
 
                 calibrated_Center_Raman_shift = Math.Round(calibrated_Center_Raman_shift, 1);
-                double LongageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift + (iBandwidthRaman / 2)), 1);
-                double shortageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift - (iBandwidthRaman / 2)), 1);
+                double LongageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift - (iBandwidthRaman / 2)), 1);
+                double shortageWave = Math.Round(C107 / (C107 / calibrated_Center_Raman_shift + (iBandwidthRaman / 2)), 1);
                 possible_bandwidth = Math.Round(LongageWave - shortageWave, 0);
                 double bandwidthWaveLeft = calibrated_Center_Raman_shift - (possible_bandwidth / 2.0);
                 double bandwidthWaveRight = calibrated_Center_Raman_shift + (possible_bandwidth / 2.0);
