@@ -1,0 +1,117 @@
+using Xunit;
+
+namespace SyveLix.Winform.Tests;
+
+public class MainFormTests : IDisposable
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+    public MainFormTests()
+    {
+        // Mono puts the application-data folder, and so the book store, under XDG_CONFIG_HOME.
+        Directory.CreateDirectory(folder);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void Program_OpensTheMainWindow()
+    {
+        var main = Ui.Start(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null));
+
+        MainForm form = null;
+        for (int i = 0; i < 1000 && form == null; i++)
+        {
+            Thread.Sleep(10);
+            form = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+        }
+        Assert.NotNull(form);
+        string title = null;
+        bool goEnabled = true;
+        form.Invoke(new Action(() =>
+        {
+            title = form.Text;
+            goEnabled = Ui.Find<Button>(form, "btnGO").Enabled;
+            form.Close();
+        }));
+
+        Assert.True(main.Wait(10000));
+        Assert.Equal("SyveLix", title);
+        Assert.False(goEnabled);
+    }
+
+    [Fact]
+    public void Open_ShowsTheChosenCalibrationFile() => Ui.Run(() =>
+    {
+        string path = Path.Combine(folder, "device.ism");
+        File.WriteAllText(path, "");
+        using var form = new MainForm();
+        form.Show();
+
+        Ui.OnNextWindow(dialog => Ui.Choose(dialog, path));
+        Ui.Find<Button>(form, "btnPath").PerformClick();
+
+        Assert.Equal(path, Ui.Find<Label>(form, "lbPath").Text);
+    });
+
+    [Fact]
+    public void Connect_WithoutAFile_AsksForOne() => Ui.Run(() =>
+    {
+        using var form = new MainForm();
+        form.Show();
+        string message = null;
+
+        Ui.OnNextWindow(box => message = Ui.Dismiss(box));
+        Ui.Find<Button>(form, "btnConnect").PerformClick();
+
+        Assert.Equal("파일을 선택해 주세요", message);
+        Assert.Equal("Status...", Ui.Find<Label>(form, "lbStatus").Text);
+    });
+
+    [Fact]
+    public void Disconnect_ShowsThePortClosedAndDisablesGo() => Ui.Run(() =>
+    {
+        using var form = new MainForm();
+        form.Show();
+        var go = Ui.Find<Button>(form, "btnGO");
+        go.Enabled = true;
+
+        Ui.Find<Button>(form, "btnDisconnect").PerformClick();
+
+        Assert.Equal("Device closed.", Ui.Find<Label>(form, "lbStatus").Text);
+        Assert.False(go.Enabled);
+    });
+
+    [Fact]
+    public void Go_WithoutFwhm_AsksForCwlAndFwhm() => Ui.Run(() =>
+    {
+        using var form = new MainForm();
+        form.Show();
+        // Go is enabled once a connected device reports ready
+        var go = Ui.Find<Button>(form, "btnGO");
+        go.Enabled = true;
+        Ui.Find<TextBox>(form, "tbCWL").Text = "550";
+        string message = null;
+
+        Ui.OnNextWindow(box => message = Ui.Dismiss(box));
+        go.PerformClick();
+
+        Assert.Equal("CWL, FWHM을 입력해 주세요", message);
+        Assert.Equal("Status...", Ui.Find<Label>(form, "lbStatus").Text);
+    });
+
+    [Fact]
+    public void Exit_ClosesTheWindow() => Ui.Run(() =>
+    {
+        var form = new MainForm();
+        form.Show();
+
+        Ui.Find<Button>(form, "btnExit").PerformClick();
+
+        Assert.True(form.IsDisposed);
+    });
+}
