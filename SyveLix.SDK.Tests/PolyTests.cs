@@ -146,8 +146,14 @@ public class PolyTests : IAsyncLifetime
     {
         Assert.Equal(4, await poly.DeviceReset());
 
-        Assert.Equal(4, await poly.GetDeviceStatus());
-        await WaitUntil(() => poly.GetDeviceStatus().Result == 6);
+        int status = await poly.GetDeviceStatus();
+        Assert.Equal(4, status);
+        for (int i = 0; i < 100 && status == 4; i++)
+        {
+            await Task.Delay(100);
+            status = await poly.GetDeviceStatus();
+        }
+        Assert.Equal(6, status);
     }
 
     [Fact]

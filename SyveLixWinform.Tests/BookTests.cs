@@ -3,22 +3,8 @@ using Xunit;
 
 namespace SyveLix.Winform.Tests;
 
-public class BookTests : IDisposable
+public class BookTests : StoreFolderTest
 {
-    private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-    public BookTests()
-    {
-        // Mono puts the application-data folder, and so the book store, under XDG_CONFIG_HOME.
-        Directory.CreateDirectory(folder);
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(folder, true);
-    }
-
     private string WriteEpub(string title, string author)
     {
         string path = Path.Combine(folder, "book.epub");

@@ -2,22 +2,8 @@ using Xunit;
 
 namespace SyveLix.Winform.Tests;
 
-public class MainFormTests : IDisposable
+public class MainFormTests : StoreFolderTest
 {
-    private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-    public MainFormTests()
-    {
-        // Mono puts the application-data folder, and so the book store, under XDG_CONFIG_HOME.
-        Directory.CreateDirectory(folder);
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(folder, true);
-    }
-
     [Fact]
     public void Program_OpensTheMainWindow()
     {

@@ -106,3 +106,23 @@ static class Ui
         return (T)parent.Controls.Find(name, true).Single();
     }
 }
+
+/// <summary>
+/// Gives each test a book store of its own: under Mono the application-data folder, and so the
+/// store, follows XDG_CONFIG_HOME.
+/// </summary>
+public abstract class StoreFolderTest : IDisposable
+{
+    protected readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+    protected StoreFolderTest()
+    {
+        Directory.CreateDirectory(folder);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+    }
+}

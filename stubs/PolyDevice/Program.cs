@@ -32,7 +32,7 @@ string? Answer(string command)
         case "STA":
             return DateTime.UtcNow < readyAt ? "STA 0" : "STA 3";
         case "RST*":
-            readyAt = DateTime.UtcNow.AddSeconds(2);
+            readyAt = DateTime.UtcNow.AddSeconds(3);
             return null;
         case "GO" when words[1] == "6":
             positions = words[2].Split(',').Select(int.Parse).ToArray();
