@@ -1,3 +1,4 @@
+using System.IO.Ports;
 using SyveLix.SDK;
 using Xunit;
 
@@ -35,6 +36,15 @@ public class SdkPolyTests
         await poly.PolyConnect(path);
         string sw = "", cw = "", lw = "", fwhm = "";
 
+        // A stray byte ahead of "*Z" makes the device ignore it: the read times out and the port
+        // is given up, so the next call reaches the device again.
+        using (var line = new SerialPort(poly.GetComPortNumber()))
+        {
+            line.Open();
+            line.Write("X");
+        }
+        Assert.Equal(-21, poly.GetCurrentWavelength(ref sw, ref cw, ref lw, ref fwhm));
+
         Assert.Equal(0, poly.GetCurrentWavelength(ref sw, ref cw, ref lw, ref fwhm));
         Assert.Equal(("05500", "050"), (cw, lw));
         Assert.Equal("0500550064,  CW: 550 , LWHM: 5 , FWHM: 10", sw);
@@ -44,6 +54,8 @@ public class SdkPolyTests
     [Fact]
     public async Task ScanWavelengthRaman_GivesTheStartAndEndPoints()
     {
+        Assert.Equal(-4, poly.ScanWavelengthRaman(532, 1000, 2000, 10, 100, 0, 1));
+
         await poly.PolyConnect(path);
 
         Assert.Equal(0, poly.ScanWavelengthRaman(532, 1000, 2000, 10, 100, 0));

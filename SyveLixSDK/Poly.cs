@@ -478,7 +478,15 @@ namespace SyveLix.SDK
             {
                 _comPort.DiscardInBuffer();
                 _comPort.Write("*Z\r");
-                string ret1 = _comPort.ReadTo("\r");
+                string ret1 = string.Empty;
+                try
+                {
+                    ret1 = _comPort.ReadTo("\r");
+                }
+                catch (TimeoutException)
+                {
+                    // no answer within the read timeout: no wave, and the port is still closed below
+                }
                 if (ret1 != string.Empty)
                 {
                     try
@@ -581,7 +589,7 @@ namespace SyveLix.SDK
             // '0001': SyveLix  '0002': QUASADEX-Halogen
             if (DeviceType == "0001")
             {
-                string deviceName = null;
+                string deviceName = m_iPoly.Poly_GetDeviceName();
                 if (deviceName != String.Empty)
                 {                    
                     StartPoint_nm =  ((wavelength * 1.0) * (10000.0 / (10000.0 - ((start / 1.0) / 1.0)))) / 10.0;
