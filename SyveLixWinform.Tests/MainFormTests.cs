@@ -45,17 +45,27 @@ public class MainFormTests : StoreFolderTest
     });
 
     [Fact]
-    public void Connect_WithoutAFile_AsksForOne() => Ui.Run(() =>
+    public void Connect_AsksForAFile_AndLeavesGoDisabledWhenItFails() => Ui.Run(() =>
     {
         using var form = new MainForm();
         form.Show();
+        var connect = Ui.Find<Button>(form, "btnConnect");
+        var status = Ui.Find<Label>(form, "lbStatus");
         string message = null;
 
         Ui.OnNextWindow(box => message = Ui.Dismiss(box));
-        Ui.Find<Button>(form, "btnConnect").PerformClick();
+        connect.PerformClick();
 
         Assert.Equal("파일을 선택해 주세요", message);
-        Assert.Equal("Status...", Ui.Find<Label>(form, "lbStatus").Text);
+        Assert.Equal("Status...", status.Text);
+
+        // PolyConnect tries ten times, 5 s apart
+        Ui.Find<Label>(form, "lbPath").Text = Path.Combine(folder, "missing.ism");
+        connect.PerformClick();
+        Ui.WaitUntil(() => connect.Enabled, 90);
+
+        Assert.Equal("ERRDV02 : File not found.", status.Text);
+        Assert.False(Ui.Find<Button>(form, "btnGO").Enabled);
     });
 
     [Fact]

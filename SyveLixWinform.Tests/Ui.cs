@@ -91,9 +91,9 @@ static class Ui
         return (string)text.GetValue(messageBox);
     }
 
-    public static void WaitUntil(Func<bool> condition)
+    public static void WaitUntil(Func<bool> condition, int seconds = 10)
     {
-        for (int i = 0; i < 1000 && !condition(); i++)
+        for (int i = 0; i < seconds * 100 && !condition(); i++)
         {
             Application.DoEvents();
             Thread.Sleep(10);

@@ -102,10 +102,10 @@ namespace SyveLix.Winform
                     UpdateLabel(lbPortNo, portNo);
 
 
-                    // Connect completes only once CheckDeviceReady sees status 6, so controls
-                    // disabled by btnConnect_Click stay disabled until then. The loop runs on a
-                    // pool thread, which is why it updates controls only through UpdateLabel and
-                    // UpdateEnable.
+                    // Connect completes only once CheckDeviceReady sees status 6 or an error, so
+                    // controls disabled by btnConnect_Click stay disabled until then. The loop runs
+                    // on a pool thread, which is why it updates controls only through UpdateLabel
+                    // and UpdateEnable.
                     await Task.Run(CheckDeviceReady);
                 }
             }
@@ -120,12 +120,15 @@ namespace SyveLix.Winform
                 var ret = await poly.GetDeviceStatus();
                 UpdateLabel(lbStatus, poly.GetStringMsg(ret));
 
-                // Only status 6 enables Go. Any other code is shown and polled again.
+                // Only status 6 enables Go. An error code ends the wait; initializing and busy are
+                // shown and polled again.
                 if (ret == 6)
                 {
                     UpdateEnable(btnGO, true);
                     isReady = true;
                 }
+                else if (ret < 0)
+                    break;
 
                 // Polls every 100 ms. This also runs once more after ready is seen, before the
                 // loop exits.
@@ -138,7 +141,9 @@ namespace SyveLix.Winform
             this.btnPath.Enabled = value;
             this.btnConnect.Enabled = value;
             this.btnDisconnect.Enabled = value;
-            this.btnGO.Enabled = value;
+            // Go is enabled only by CheckDeviceReady, once the device reports ready.
+            if (!value)
+                this.btnGO.Enabled = false;
             this.btnExit.Enabled = value;
             this.tbCWL.Enabled = value;
             this.tbFWHM.Enabled = value;
