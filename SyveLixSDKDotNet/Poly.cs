@@ -669,6 +669,8 @@ namespace SyveLix.SDK.DotNet
                 if (ret == 0)
                 {
                     bScanWaveEnable = true;
+                    // Set before the task starts, so that a second call made meanwhile is refused.
+                    ScanRunning = true;
                     Task.Run(TaskScanWave);
                     return 0;
                 }
@@ -736,6 +738,7 @@ namespace SyveLix.SDK.DotNet
                     waveCnt = (int)((scanStart - scanEnd) / scanStep);
 
                 bScanWaveEnable = true;
+                ScanRunning = true;
                 // Started without awaiting. Raman points are not pre-validated, so an uncalibrated
                 // point fails only when its turn comes.
                 Task.Run(TaskScanRaman);
@@ -794,8 +797,8 @@ namespace SyveLix.SDK.DotNet
                     if (await GetVersion() == 0) // Get Version
                     {
                         // Opening each port in turn also leaves the identity fields holding the
-                        // last device probed. Any exception inside the loop ends the listing with
-                        // -3.
+                        // last device probed. Any exception inside the loop closes the port and
+                        // ends the listing with -3.
                         firmwareVersion = codeName.Split(delimiterChars)[1];
 
                         for (int j = 0; j < 3; j++)
@@ -824,6 +827,7 @@ namespace SyveLix.SDK.DotNet
             }
             catch
             {
+                ClosePort();
                 return (-3, deviceList);
             }
         }
@@ -1514,8 +1518,9 @@ namespace SyveLix.SDK.DotNet
                 sPort.ReadTimeout = 500;
                 sPort.WriteTimeout = 500;
  
-                // The handler is attached on every open, so subscriptions accumulate across ports
-                // and reconnects.
+                // Detached before it is attached, so that one handler serves the port however many
+                // ports and reconnects came before.
+                sPort.DataReceived -= new SerialDataReceivedEventHandler(sPort_DataReceived);
                 sPort.DataReceived += new SerialDataReceivedEventHandler(sPort_DataReceived);
                 sPort.Open();
 

@@ -31,11 +31,12 @@ namespace SyveLix.SDK.DotNet.Crypts
             {
                 throw new Exception("Invalid key. Key length must be 8 byte.");
             }
-            DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
+            using DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
             dsp.Key = skey;
             dsp.IV = skey;
             var memorystream = new System.IO.MemoryStream();
-            var cryptostreamEncr = new CryptoStream(memorystream, dsp.CreateEncryptor(), CryptoStreamMode.Write);
+            using var encryptor = dsp.CreateEncryptor();
+            using var cryptostreamEncr = new CryptoStream(memorystream, encryptor, CryptoStreamMode.Write);
 
             byte[] inputBUFF = Encoding.UTF8.GetBytes(p_data.ToCharArray());
             cryptostreamEncr.Write(inputBUFF, 0, inputBUFF.Length);
@@ -49,11 +50,12 @@ namespace SyveLix.SDK.DotNet.Crypts
         /// <returns></returns>
         public string Decrypt(string p_data)
         {
-            DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
+            using DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
             dsp.Key = skey;
             dsp.IV = skey;
             var memorystream = new System.IO.MemoryStream();
-            var cryptostream = new CryptoStream(memorystream, dsp.CreateDecryptor(), CryptoStreamMode.Write);
+            using var decryptor = dsp.CreateDecryptor();
+            using var cryptostream = new CryptoStream(memorystream, decryptor, CryptoStreamMode.Write);
 
             byte[] inputBUFF = Convert.FromBase64String(p_data);
             cryptostream.Write(inputBUFF, 0, inputBUFF.Length);
