@@ -33,8 +33,11 @@ public class SdkPolyTests
     [Fact]
     public async Task GetCurrentWavelength_AsksTheDeviceOnItsPort()
     {
-        await poly.PolyConnect(path);
         string sw = "", cw = "", lw = "", fwhm = "";
+        // Before any connect there is no port to ask
+        Assert.Equal(-21, poly.GetCurrentWavelength(ref sw, ref cw, ref lw, ref fwhm));
+
+        await poly.PolyConnect(path);
 
         // A stray byte ahead of "*Z" makes the device ignore it: the read times out and the port
         // is given up, so the next call reaches the device again.

@@ -468,9 +468,11 @@ namespace SyveLix.SDK
             _comPort.WriteTimeout = (1000);
             _comPort.ReadTimeout = (1000);
 
-            _comPort.PortName = (GetComPortNumber());
-            if (_comPort.IsOpen == false)
+            // Not connected: no port name, so the port stays closed and no wave is found below
+            string _portNumber = GetComPortNumber();
+            if (_portNumber != String.Empty && _comPort.IsOpen == false)
             {
+                _comPort.PortName = (_portNumber);
                 _comPort.Open();
             }
 
