@@ -1,4 +1,5 @@
 using SyveLix.SDK.DotNet.Crypts;
+using SyveLix.SDK.DotNet.Enums;
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -428,19 +429,19 @@ namespace SyveLix.SDK.DotNet
                 switch (polyDeviceStatus)
                 {
                     case 0:
-                        return 4;
+                        return (int)PolyMSG.MSG_DEVICE_INIT;
                     case 2:
-                        return 5;
+                        return (int)PolyMSG.MSG_DEVICE_BUSY;
                     case 3:
-                        return 6;
+                        return (int)PolyMSG.MSG_DEVICE_READY;
                     case 0x0A:
-                        return -12;
+                        return (int)PolyMSG.ERR_COMM_CONN_LOST;
                     default:
-                        return -12;
+                        return (int)PolyMSG.ERR_COMM_CONN_LOST;
                 }
             }
             else
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
         }
 
         /// <summary>
@@ -477,7 +478,7 @@ namespace SyveLix.SDK.DotNet
         public int GetInforData(ref string model, ref string serial, ref string range)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
             int ret = CheckEnable();
             if (ret == 0)
@@ -494,11 +495,11 @@ namespace SyveLix.SDK.DotNet
                     StartPoint_nm = Convert.ToDouble(range.Split('-')[0], CultureInfo.InvariantCulture);
                     EndPoint_nm = Convert.ToDouble(range.Split('-')[1], CultureInfo.InvariantCulture);
 
-                    return 0;
+                    return (int)PolyMSG.MSG_NO_ERROR;
                 }
                 catch
                 {
-                    return -8;
+                    return (int)PolyMSG.ERR_DEVICE_ERROR_WAVE_RANGE;
                 }
             }
             else
@@ -514,10 +515,10 @@ namespace SyveLix.SDK.DotNet
         public async Task<int> SetWavelength(string CW, string FWHM)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
             if (busy)
-                return 5;
+                return (int)PolyMSG.MSG_DEVICE_BUSY;
 
             msgRaman = false;
 
@@ -529,7 +530,7 @@ namespace SyveLix.SDK.DotNet
             int ret = await SetWave(targetCWL, targetFWHM);
 
             if (ret == 0)
-                EventPolyUiUpdate?.Invoke(3);
+                EventPolyUiUpdate?.Invoke((int)PolyMSG.MSG_SET_WAVE_OK);
             else
             {
                 EventPolyUiUpdate?.Invoke(ret);
@@ -548,10 +549,10 @@ namespace SyveLix.SDK.DotNet
         public async Task<int> SetWavelength(double CW, double FWHM)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
             if (busy)
-                return 5;
+                return (int)PolyMSG.MSG_DEVICE_BUSY;
 
             msgRaman = false;
 
@@ -561,7 +562,7 @@ namespace SyveLix.SDK.DotNet
             int ret = await SetWave(targetCWL, targetFWHM);
 
             if (ret == 0)
-                EventPolyUiUpdate?.Invoke(3);
+                EventPolyUiUpdate?.Invoke((int)PolyMSG.MSG_SET_WAVE_OK);
             else
             {
                 EventPolyUiUpdate?.Invoke(ret);
@@ -582,7 +583,7 @@ namespace SyveLix.SDK.DotNet
         public int GetCurrentWavelength(ref string sw, ref string cw, ref string lw, ref string fwhm)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
             if (bSetWaveOK)
             {
@@ -593,10 +594,10 @@ namespace SyveLix.SDK.DotNet
                 sw = (currentCWL - currentFWHM / 2).ToString("0.0");
                 lw = (currentCWL + currentFWHM / 2).ToString("0.0");
 
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             }
             else
-                return -22;
+                return (int)PolyMSG.ERR_SET_WAVE_ERROR;
         }
 
         /// <summary>
@@ -606,10 +607,10 @@ namespace SyveLix.SDK.DotNet
         public async Task<int> GoBlankPosition()
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
             if (busy)
-                return 5;
+                return (int)PolyMSG.MSG_DEVICE_BUSY;
 
             // Busy is raised before the move. The blank position is a fixed set of motor values
             // that does not come from the calibration table.
@@ -645,15 +646,15 @@ namespace SyveLix.SDK.DotNet
         public int ScanWavelength(double start, double end, int fwhm, double step, double delay)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
             if (ScanRunning)
-                return 5;
+                return (int)PolyMSG.MSG_DEVICE_BUSY;
 
             int ret = CheckEnable();
             if (ret == 0)
             {
                 if (busy)
-                    return 5;
+                    return (int)PolyMSG.MSG_DEVICE_BUSY;
 
                 scanStart = start;
                 scanEnd = end;
@@ -672,7 +673,7 @@ namespace SyveLix.SDK.DotNet
                     // Set before the task starts, so that a second call made meanwhile is refused.
                     ScanRunning = true;
                     Task.Run(TaskScanWave);
-                    return 0;
+                    return (int)PolyMSG.MSG_NO_ERROR;
                 }
                 else
                     return ret;
@@ -711,15 +712,15 @@ namespace SyveLix.SDK.DotNet
         public int ScanWavelengthRaman(int wavelength, int start, int end, int bandwidth, int step, double delay)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
             if(ScanRunning)
-                return 5;
+                return (int)PolyMSG.MSG_DEVICE_BUSY;
 
             int ret = CheckEnable();
             if (ret == 0)
             {
                 if (busy)
-                    return 5;
+                    return (int)PolyMSG.MSG_DEVICE_BUSY;
 
                 scanWaveRaman = wavelength;
                 scanBandwidthRaman = bandwidth;
@@ -743,7 +744,7 @@ namespace SyveLix.SDK.DotNet
                 // point fails only when its turn comes.
                 Task.Run(TaskScanRaman);
 
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             }
             else
                 return ret;
@@ -767,7 +768,7 @@ namespace SyveLix.SDK.DotNet
 
                 await Task.Delay(1000);
 
-                return 4;
+                return (int)PolyMSG.MSG_DEVICE_INIT;
             }
             else
                 return ret;
@@ -785,7 +786,7 @@ namespace SyveLix.SDK.DotNet
 
             string deviceList = "";
             if (l == 0)
-                return (0, deviceList);
+                return ((int)PolyMSG.MSG_NO_ERROR, deviceList);
 
             try
             {                
@@ -806,7 +807,7 @@ namespace SyveLix.SDK.DotNet
                             if (await GetDeviceInfo(j) != 0) //Get Index Info
                             {
                                 ClosePort();
-                                return (-14, deviceList);
+                                return ((int)PolyMSG.ERR_COMM_ERROR, deviceList);
                             }
                         }
 
@@ -823,12 +824,12 @@ namespace SyveLix.SDK.DotNet
                     ClosePort();
                 }
 
-                return (0, deviceList);
+                return ((int)PolyMSG.MSG_NO_ERROR, deviceList);
             }
             catch
             {
                 ClosePort();
-                return (-3, deviceList);
+                return ((int)PolyMSG.ERR_DEVICE_FILE_ERROR, deviceList);
             }
         }
 
@@ -851,7 +852,7 @@ namespace SyveLix.SDK.DotNet
             BandwidthLeft = currentRamanBandwidthLeft;
             BandwidtRight = currentRamanBandwidthRight;
 
-            return 0;
+            return (int)PolyMSG.MSG_NO_ERROR;
         }
 
         /// <summary>
@@ -864,10 +865,10 @@ namespace SyveLix.SDK.DotNet
         public async Task<int> SetRamanStokes(double iExcWavelength, int iCenterRaman, int iBandwidthRaman)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
             if (busy)
-                return 5;
+                return (int)PolyMSG.MSG_DEVICE_BUSY;
 
             int ret = Wave2RamanStokes(iExcWavelength, iCenterRaman, iBandwidthRaman);
             if (ret == 0)
@@ -884,7 +885,7 @@ namespace SyveLix.SDK.DotNet
                 ret = await SetWave(targetCWL, targetFWHM);
 
                 if (ret == 0)
-                    EventPolyUiUpdate?.Invoke(3);
+                    EventPolyUiUpdate?.Invoke((int)PolyMSG.MSG_SET_WAVE_OK);
                 else
                 {
                     EventPolyUiUpdate?.Invoke(ret);
@@ -905,10 +906,10 @@ namespace SyveLix.SDK.DotNet
         public async Task<int> SetAntiRamanStokes(double iExcWavelength, int iCenterRaman, int iBandwidthRaman)
         {
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
             if (busy)
-                return 5;
+                return (int)PolyMSG.MSG_DEVICE_BUSY;
 
             int ret = Wave2AntiRamanStokes(iExcWavelength, iCenterRaman, iBandwidthRaman);
             if (ret == 0)
@@ -925,7 +926,7 @@ namespace SyveLix.SDK.DotNet
                 ret = await SetWave(targetCWL, targetFWHM);
 
                 if (ret == 0)
-                    EventPolyUiUpdate?.Invoke(3);
+                    EventPolyUiUpdate?.Invoke((int)PolyMSG.MSG_SET_WAVE_OK);
                 else
                 {
                     EventPolyUiUpdate?.Invoke(ret);
@@ -947,84 +948,84 @@ namespace SyveLix.SDK.DotNet
 
             switch (code)
             {
-                case 0:
+                case (int)PolyMSG.MSG_NO_ERROR:
                     str = "No error.";
                     // Reading a message also updates busy for these codes, so showing the text is
                     // part of the busy handshake.
                     busy = false;
                     break;
-                case 1:
+                case (int)PolyMSG.MSG_DEVICE_SEARCHING:
                     str = "Device searching ...";
                     busy = true;
                     break;
-                case 2:
+                case (int)PolyMSG.MSG_CONNCTION_OK:
                     str = "Device connected.";
                     busy = false;
                     break;
-                case 3:
+                case (int)PolyMSG.MSG_SET_WAVE_OK:
                     if (msgRaman)
                         str = $"Successfully changed wavelength. Wavelength:{commandWavelength.ToString("0.0")},Center:{commandCenterRaman.ToString("0")},Bandwidth:{commandBandwidth.ToString("0")}";
                     else
                         str = $"Successfully changed wavelength and FWHM. CWL:{commandWavelength.ToString("0.0")} , FWHM:{commandFWHM.ToString("0")}";
                     busy = false;
                     break;
-                case 4:
+                case (int)PolyMSG.MSG_DEVICE_INIT:
                     str = "Device initializing.";
                     busy = true;
                     break;
-                case 5:
+                case (int)PolyMSG.MSG_DEVICE_BUSY:
                     str = "Device busy.";
                     break;
-                case 6:
+                case (int)PolyMSG.MSG_DEVICE_READY:
                     str = "Device ready.";
                     busy = false;
                     break;
-                case 10:
+                case (int)PolyMSG.MSG_DEVICE_CLOSE_PORT:
                     str = "Device closed.";
                     busy = false;
                     break;
-                case -1:
+                case (int)PolyMSG.ERR_DEVICE_NOT_FOUND:
                     str = "ERRDV01 : Device not found. Please connect QUASADEX-";
                     break;
-                case -2:
+                case (int)PolyMSG.ERR_DEVICE_FILE_NOT_FOUND:
                     str = "ERRDV02 : File not found.";
                     break;
-                case -3:
+                case (int)PolyMSG.ERR_DEVICE_FILE_ERROR:
                     str = "ERRDV03 : Device ini file error.";
                     break;
-                case -4:
+                case (int)PolyMSG.ERR_DEVICE_NOT_READY:
                     str = "ERRDV04: Device not ready.";
                     break;
-                case -5:
+                case (int)PolyMSG.ERR_DEVICE:
                     str = "ERRDV05: Error device.";
                     break;
-                case -6:
+                case (int)PolyMSG.ERR_DEVICE_ERROR_MODEL_NO:
                     str = "ERRDV06 : Device error. Please check user's manual. (Model No." + iniModelName + ")";
                     break;
-                case -7:
+                case (int)PolyMSG.ERR_DEVICE_ERROR_SERIAL_NO:
                     str = "ERRDV07 : Device error. Please check user's manual. (Serial No." + iniSerialNumber + ")";
                     break;
-                case -8:
+                case (int)PolyMSG.ERR_DEVICE_ERROR_WAVE_RANGE:
                     str = "ERRDV08 : Device error. Please check user's manual. (Wave Range." + iniWaveRange + ")";
                     break;
-                case -9:
+                case (int)PolyMSG.ERR_DEVICE_NOTCONNECTED:
                     str = "ERRDV09 : Device not connected.";
                     break;
-                case -11:
+                case (int)PolyMSG.ERR_COMM_CONN_ERROR:
                     str = "ERRDV10 : Connection error.";
                     break;
-                case -12:
+                case (int)PolyMSG.ERR_COMM_CONN_LOST:
                     str = "ERRDV02 : Communication error. Connection lost.";
                     break;
-                case -21:
+                case (int)PolyMSG.ERR_NOT_FOUND_WAVE:
                     str = msgRaman ? $"ERRDV21 : Out of range. Wavelength:{commandWavelength.ToString("0.0")},Center:{commandCenterRaman.ToString("0")},Bandwidth:{commandBandwidth.ToString("0")}" :
                         $"ERRDV21 : Out of range. CWL:{commandWavelength.ToString("0.0")} , FWHM:{commandFWHM.ToString("0")}";
                     break;
-                case -22:
+                case (int)PolyMSG.ERR_SET_WAVE_ERROR:
                     str = msgRaman ? "ERRDV22 : Failed to change wavelength." : "ERRDV22 : Failed to change wavelength and FWHM.";
                     break;
-                case -14:
-                case -13:
+                case (int)PolyMSG.ERR_COMM_ERROR:
+                case (int)PolyMSG.ERR_COMM_TIMEOUT:
                     break;
                 default:
                     str = "Not found meassage.";
@@ -1042,12 +1043,12 @@ namespace SyveLix.SDK.DotNet
         private int CheckEnable()
         {
             if (!polyEnabled)
-                return -4;
+                return (int)PolyMSG.ERR_DEVICE_NOT_READY;
 
             if (!sPort.IsOpen)
-                return -9;
+                return (int)PolyMSG.ERR_DEVICE_NOTCONNECTED;
 
-            return 0;
+            return (int)PolyMSG.MSG_NO_ERROR;
         }
 
         /// <summary>
@@ -1134,7 +1135,7 @@ namespace SyveLix.SDK.DotNet
         {
             // Returns -2 before touching any port if the calibration file is missing.
             if (!File.Exists(path))
-                return -2;
+                return (int)PolyMSG.ERR_DEVICE_FILE_NOT_FOUND;
             pppPath = path;
 
             try
@@ -1166,7 +1167,7 @@ namespace SyveLix.SDK.DotNet
                             if (await GetDeviceInfo(i) != 0) //Get Index Info
                             {
                                 ClosePort();
-                                return -14;
+                                return (int)PolyMSG.ERR_COMM_ERROR;
                             }
                         }
 
@@ -1176,22 +1177,22 @@ namespace SyveLix.SDK.DotNet
                         if (!modelName.StartsWith(iniModelName))
                         {
                             ClosePort();
-                            return -6;
+                            return (int)PolyMSG.ERR_DEVICE_ERROR_MODEL_NO;
                         }
 
                         if (!serialNumber.StartsWith(iniSerialNumber))
                         {
                             ClosePort();
-                            return -7;
+                            return (int)PolyMSG.ERR_DEVICE_ERROR_SERIAL_NO;
                         }
 
                         if (!waveRange.StartsWith(iniWaveRange))
                         {
                             ClosePort();
-                            return -8;
+                            return (int)PolyMSG.ERR_DEVICE_ERROR_WAVE_RANGE;
                         }
 
-                        return 0;
+                        return (int)PolyMSG.MSG_NO_ERROR;
                     }
 
                     ClosePort();
@@ -1199,11 +1200,11 @@ namespace SyveLix.SDK.DotNet
             }
             catch
             {
-                return -3;
+                return (int)PolyMSG.ERR_DEVICE_FILE_ERROR;
             }
 
             // -1 means no port answered with an accepted code name.
-            return -1;
+            return (int)PolyMSG.ERR_DEVICE_NOT_FOUND;
         }
         #region Convert function
         private double convertText2Double(string input)
@@ -1278,7 +1279,7 @@ namespace SyveLix.SDK.DotNet
                 currentRamanBandwidthLeft = (int)Math.Round(ExcFreq - C107 / bandwidthWaveLeft, 0);
                 currentRamanBandwidthRight = (int)Math.Round(ExcFreq - C107 / bandwidthWaveRight, 0);
 
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             }
             catch
             {
@@ -1329,7 +1330,7 @@ namespace SyveLix.SDK.DotNet
                 currentRamanBandwidthLeft = (int)Math.Round(C107 / bandwidthWaveLeft - ExcFreq, 0);
                 currentRamanBandwidthRight = (int)Math.Round(C107 / bandwidthWaveRight - ExcFreq, 0);
 
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             }
             catch
             {
@@ -1431,23 +1432,23 @@ namespace SyveLix.SDK.DotNet
                                     targetPosF4W = 0;
                                 }
 
-                                return 0;
+                                return (int)PolyMSG.MSG_NO_ERROR;
                             }
                             catch
                             {
                                 // A matching entry with unreadable or out-of-range (Int16)
                                 // positions is reported as out of range (-21).
-                                return -21;
+                                return (int)PolyMSG.ERR_NOT_FOUND_WAVE;
                             }
                         }
                     }
                 }
 
-                return -21;
+                return (int)PolyMSG.ERR_NOT_FOUND_WAVE;
             }
             catch
             {
-                return -3;
+                return (int)PolyMSG.ERR_DEVICE_FILE_ERROR;
             }
         }
 
@@ -1495,7 +1496,7 @@ namespace SyveLix.SDK.DotNet
                 sPort.Dispose();
             }
 
-            return 10;
+            return (int)PolyMSG.MSG_DEVICE_CLOSE_PORT;
         }
 
         /// <summary>
@@ -1525,13 +1526,13 @@ namespace SyveLix.SDK.DotNet
                 sPort.Open();
 
                 if (!sPort.IsOpen)
-                    return -11;
+                    return (int)PolyMSG.ERR_COMM_CONN_ERROR;
 
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             }
             catch
             {
-                return -11;
+                return (int)PolyMSG.ERR_COMM_CONN_ERROR;
             }
         }
 
@@ -1560,10 +1561,10 @@ namespace SyveLix.SDK.DotNet
                 // polyEnabled is set once the file has been read, even before any port is found.
                 polyEnabled = true;
 
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             }
 
-            return -3;
+            return (int)PolyMSG.ERR_DEVICE_FILE_ERROR;
         }
 
         /// <summary>
@@ -1632,19 +1633,19 @@ namespace SyveLix.SDK.DotNet
                         await Task.Delay(1);
 
                         if (checkRcv == 0)
-                            return 0;
+                            return (int)PolyMSG.MSG_NO_ERROR;
                     }
 
-                    return -13;
+                    return (int)PolyMSG.ERR_COMM_TIMEOUT;
                 }
                 else
                     checkRcv = 0;
 
-                return -4;
+                return (int)PolyMSG.ERR_DEVICE_NOT_READY;
             }
             catch
             {
-                return -14;
+                return (int)PolyMSG.ERR_COMM_ERROR;
             }
         }
 
@@ -1659,11 +1660,11 @@ namespace SyveLix.SDK.DotNet
                 if (sPort.IsOpen)
                     return await WriteCommand("?", 300);
                 else
-                    return -4;
+                    return (int)PolyMSG.ERR_DEVICE_NOT_READY;
             }
             catch
             {
-                return -14;
+                return (int)PolyMSG.ERR_COMM_ERROR;
             }
         }
 
@@ -1678,11 +1679,11 @@ namespace SyveLix.SDK.DotNet
                 if (sPort.IsOpen)
                     return await WriteCommand("INFO " + num.ToString(), 500);
                 else
-                    return -4;
+                    return (int)PolyMSG.ERR_DEVICE_NOT_READY;
             }
             catch
             {
-                return -14;
+                return (int)PolyMSG.ERR_COMM_ERROR;
             }
         }
 
@@ -1844,7 +1845,7 @@ namespace SyveLix.SDK.DotNet
                 var ch = "HOME " + pos + "\r";
                 sPort.Write(ch);
 
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             }
             else
                 return ret;
@@ -1893,7 +1894,7 @@ namespace SyveLix.SDK.DotNet
             if (sPort.IsOpen)
                 sPort.Write(data + "\r");
 
-            return 0;
+            return (int)PolyMSG.MSG_NO_ERROR;
         }
 
         /// <summary>

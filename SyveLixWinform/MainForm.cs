@@ -1,4 +1,5 @@
 using SyveLix.SDK.DotNet;
+using SyveLix.SDK.DotNet.Enums;
 
 namespace SyveLix.Winform
 {
@@ -122,7 +123,7 @@ namespace SyveLix.Winform
 
                 // Only status 6 enables Go. An error code ends the wait; initializing and busy are
                 // shown and polled again.
-                if (ret == 6)
+                if (ret == (int)PolyMSG.MSG_DEVICE_READY)
                 {
                     UpdateEnable(btnGO, true);
                     isReady = true;
