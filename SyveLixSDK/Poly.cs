@@ -34,7 +34,7 @@ namespace SyveLix.SDK
         /// <returns></returns>
         public int Disconnect()
         {
-            int retVal = 0;
+            int retVal = (int)PolyMSG.MSG_NO_ERROR;
 
             // Monochromator Device Close
             if (m_iPoly.Poly_Close())
@@ -60,7 +60,7 @@ namespace SyveLix.SDK
         public async Task<int> PolyConnect(string path)
         {
 
-            int retVal = 0;
+            int retVal = (int)PolyMSG.MSG_NO_ERROR;
             string DeviceType = "0001"; // '0001': SyveLix  '0002': QUASADEX-Halogen
 
             // check current port
@@ -69,8 +69,6 @@ namespace SyveLix.SDK
             {
                 Disconnect();
             }
-
-            string[] _systemPorts = SerialPort.GetPortNames();
 
             // locate polystarlight with file.
             string _deviceFile = path;
@@ -87,7 +85,7 @@ namespace SyveLix.SDK
                 {
                     {
                         // Device Model Check 
-                        if ((DeviceType != String.Empty))
+                        if (DeviceType != String.Empty)
                         {
                             retVal = (int)PolyMSG.MSG_DEVICE_INIT;
 
@@ -141,7 +139,7 @@ namespace SyveLix.SDK
                 return retVal;
             }).ConfigureAwait(false) < 0)
             {
-                retVal = 0;
+                retVal = (int)PolyMSG.MSG_NO_ERROR;
             }
 
             return retVal;
@@ -186,7 +184,7 @@ namespace SyveLix.SDK
                     // error..
                     if (mState < 0)
                     {
-                        retVal = (int)mState;
+                        retVal = mState;
                         break;
                     }
 
@@ -195,13 +193,13 @@ namespace SyveLix.SDK
                         // while Scanning, Speed Is...
                         if (mState == (int)PolyMSG.MSG_DEVICE_BUSY)
                         {
-                            retVal = (int)mState;
+                            retVal = mState;
                             break;
                         }
                         else if (mState == (int)PolyMSG.MSG_DEVICE_READY)
                         {
                             bScanWaveEnable = false;
-                            retVal = (int)mState;
+                            retVal = mState;
                             break;
                         }
                     }
@@ -210,12 +208,12 @@ namespace SyveLix.SDK
                         // while Scanning, Speed Is...
                         if (mState == (int)PolyMSG.MSG_DEVICE_BUSY)
                         {
-                            retVal = (int)mState;
+                            retVal = mState;
                             break;
                         }
                         else if (mState == (int)PolyMSG.MSG_DEVICE_READY)
                         {
-                            retVal = (int)mState;
+                            retVal = mState;
                             break;
                         }
                     }
@@ -460,19 +458,19 @@ namespace SyveLix.SDK
 
             SerialPort _comPort = new SerialPort();
             _comPort.RtsEnable = false;
-            _comPort.NewLine = ("\n");
-            _comPort.BaudRate = (38400);
-            _comPort.DataBits = (8);
-            _comPort.StopBits = (StopBits.One);
-            _comPort.Parity = (Parity.None);
-            _comPort.WriteTimeout = (1000);
-            _comPort.ReadTimeout = (1000);
+            _comPort.NewLine = "\n";
+            _comPort.BaudRate = 38400;
+            _comPort.DataBits = 8;
+            _comPort.StopBits = StopBits.One;
+            _comPort.Parity = Parity.None;
+            _comPort.WriteTimeout = 1000;
+            _comPort.ReadTimeout = 1000;
 
             // Not connected: no port name, so the port stays closed and no wave is found below
             string _portNumber = GetComPortNumber();
             if (_portNumber != String.Empty && _comPort.IsOpen == false)
             {
-                _comPort.PortName = (_portNumber);
+                _comPort.PortName = _portNumber;
                 _comPort.Open();
             }
 
@@ -495,8 +493,8 @@ namespace SyveLix.SDK
                     {
                         string _ret = ret1.Substring(5, 10);
                         sw = _ret;
-                        cw = _ret.Substring((int)3, (int)5);
-                        lw = _ret.Substring((int)0, (int)3);
+                        cw = _ret.Substring(3, 5);
+                        lw = _ret.Substring(0, 3);
                         UInt32 a8 = UInt32.Parse(_ret.Substring(8, 1), System.Globalization.NumberStyles.HexNumber);
                         UInt32 a9 = UInt32.Parse(_ret.Substring(9, 1), System.Globalization.NumberStyles.HexNumber);
                         sw += ",  CW: " + float.Parse(cw) / 10;
@@ -505,7 +503,7 @@ namespace SyveLix.SDK
                         Console.WriteLine(sw);
                         retVal = (int)PolyMSG.MSG_NO_ERROR;
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         retVal = (int)PolyMSG.ERR_NOT_FOUND_WAVE;
                     }
@@ -594,13 +592,13 @@ namespace SyveLix.SDK
                 string deviceName = m_iPoly.Poly_GetDeviceName();
                 if (deviceName != String.Empty)
                 {                    
-                    StartPoint_nm =  ((wavelength * 1.0) * (10000.0 / (10000.0 - ((start / 1.0) / 1.0)))) / 10.0;
-                    EndPoint_nm = ((wavelength * 1.0) * (10000.0 / (10000.0 - ((end / 1.0) / 1.0)))) / 10.0;
+                    StartPoint_nm = wavelength * (10000.0 / (10000.0 - start)) / 10.0;
+                    EndPoint_nm = wavelength * (10000.0 / (10000.0 - end)) / 10.0;
 
                     if (StartPoint_nm < EndPoint_nm)
                     {
-                        StartPoint_nm = ((wavelength * 1.0) * (10000.0 / (10000.0 - ((end / 1.0) / 1.0)))) / 10.0;
-                        EndPoint_nm = ((wavelength * 1.0) * (10000.0 / (10000.0 - ((start / 1.0) / 1.0)))) / 10.0;
+                        StartPoint_nm = wavelength * (10000.0 / (10000.0 - end)) / 10.0;
+                        EndPoint_nm = wavelength * (10000.0 / (10000.0 - start)) / 10.0;
                     }
 
 #if DEBUG
@@ -649,8 +647,8 @@ namespace SyveLix.SDK
                 string deviceName = m_iPoly.Poly_GetDeviceName();
                 if (deviceName != String.Empty)
                 {
-                    StartPoint_nm = ((wavelength * 1.0) * (10000.0 / (10000.0 - ((start / 1.0) / 1.0))));
-                    EndPoint_nm = ((wavelength * 1.0) * (10000.0 / (10000.0 - ((end / 1.0) / 1.0))));
+                    StartPoint_nm = wavelength * (10000.0 / (10000.0 - start));
+                    EndPoint_nm = wavelength * (10000.0 / (10000.0 - end));
                 }
                 else
                 {
@@ -683,7 +681,7 @@ namespace SyveLix.SDK
         /// <returns></returns>
         public async Task<(int, string)> GetDeviceList()
         {
-            int retVal = 0;
+            int retVal = (int)PolyMSG.MSG_NO_ERROR;
             string portData = String.Empty;
 
             return (retVal, portData);
@@ -691,7 +689,7 @@ namespace SyveLix.SDK
 
         public int GetCurrentRaman(ref int CenterRaman, ref int BandwidthRaman, ref int StartPoint, ref int EndPoint, ref int BandwidthLeft, ref int BandwidtRight)
         {
-            return 0;
+            return (int)PolyMSG.MSG_NO_ERROR;
         }
 
         public async Task<int> SetRamanStokes(double iExcWavelength, int iCenterRaman, int iBandwidthRaman)
@@ -699,7 +697,7 @@ namespace SyveLix.SDK
             return await Task.Run(async () =>
             {
                 await Task.Delay(0);
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             });
         }
 
@@ -708,7 +706,7 @@ namespace SyveLix.SDK
             return await Task.Run(async () =>
             {
                 await Task.Delay(0);
-                return 0;
+                return (int)PolyMSG.MSG_NO_ERROR;
             });
         }
 

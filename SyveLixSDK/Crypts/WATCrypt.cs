@@ -43,7 +43,7 @@ namespace SyveLix.SDK.Crypts
 
                 return Convert.ToBase64String(bytes);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any failure yields an empty string; with the default padding even empty input
                 // encrypts to one block, so an empty result signals an error.
@@ -79,7 +79,7 @@ namespace SyveLix.SDK.Crypts
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return "";
             }
