@@ -1224,7 +1224,7 @@ namespace SyveLix.SDK.DotNet
                 text = text + "." + array.Last();
             }
 
-            return System.Double.Parse(text, CultureInfo.InvariantCulture);
+            return Double.Parse(text, CultureInfo.InvariantCulture);
         }
 
         private int Wave2RamanStokes(double iExcWavelength, int iCenterRaman, int iBandwidthRaman)
@@ -1235,7 +1235,7 @@ namespace SyveLix.SDK.DotNet
                 possible_bandwidth = 0;
 
                 double ExcFreq = Math.Round(C107 / iExcWavelength, 5);
-                double x = C107 / (ExcFreq - ((double)iCenterRaman));
+                double x = C107 / (ExcFreq - iCenterRaman);
                 double x_round = Math.Round(x, 1);
 
                 calibrated_Center_Raman_shift = 0;
@@ -1295,7 +1295,7 @@ namespace SyveLix.SDK.DotNet
                 possible_bandwidth = 0;
 
                 double ExcFreq = Math.Round(C107 / iExcWavelength, 5);
-                double x = C107 / (ExcFreq + ((double)iCenterRaman));
+                double x = C107 / (ExcFreq + iCenterRaman);
                 double x_round = Math.Round(x, 1);
 
                 calibrated_Center_Raman_shift = 0;

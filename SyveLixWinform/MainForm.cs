@@ -167,7 +167,7 @@ namespace SyveLix.Winform
             {
                 // BeginInvoke queues the call without waiting. The re-entered call runs on the UI
                 // thread, where InvokeRequired is false.
-                label.BeginInvoke(new Action<Label, string>(UpdateLabel), new object[] { label, text });
+                label.BeginInvoke(new Action<Label, string>(UpdateLabel), label, text);
             }
             else
             {
@@ -179,7 +179,7 @@ namespace SyveLix.Winform
         {
             if (textbox.InvokeRequired)
             {
-                textbox.BeginInvoke(new Action<TextBox, string>(UpdateTextbox), new object[] { textbox, text });
+                textbox.BeginInvoke(new Action<TextBox, string>(UpdateTextbox), textbox, text);
             }
             else
             {

@@ -10,14 +10,14 @@ namespace SyveLix.SDK.DotNet.Crypts
     /// </summary>
     class WATCrypt
     {
-        private byte[] skey = new byte[8];
+        private byte[] skey;
         /// <summary>
         /// WAT Transparent Cryption
         /// </summary>
         /// <param name="strKey">8 bytes ASCII Code stand for Key</param>
         public WATCrypt(string strKey)
         {
-            skey = System.Text.Encoding.ASCII.GetBytes(strKey);
+            skey = Encoding.ASCII.GetBytes(strKey);
         }
 
         #region De/Encryption
@@ -38,7 +38,7 @@ namespace SyveLix.SDK.DotNet.Crypts
             using var encryptor = dsp.CreateEncryptor();
             using var cryptostreamEncr = new CryptoStream(memorystream, encryptor, CryptoStreamMode.Write);
 
-            byte[] inputBUFF = Encoding.UTF8.GetBytes(p_data.ToCharArray());
+            byte[] inputBUFF = Encoding.UTF8.GetBytes(p_data);
             cryptostreamEncr.Write(inputBUFF, 0, inputBUFF.Length);
             cryptostreamEncr.FlushFinalBlock();
             return Convert.ToBase64String(memorystream.ToArray());
