@@ -478,28 +478,28 @@ namespace SyveLix.SDK
             {
                 _comPort.DiscardInBuffer();
                 _comPort.Write("*Z\r");
-                string ret1 = string.Empty;
+                string reply = string.Empty;
                 try
                 {
-                    ret1 = _comPort.ReadTo("\r");
+                    reply = _comPort.ReadTo("\r");
                 }
                 catch (TimeoutException)
                 {
                     // no answer within the read timeout: no wave, and the port is still closed below
                 }
-                if (ret1 != string.Empty)
+                if (reply != string.Empty)
                 {
                     try
                     {
-                        string _ret = ret1.Substring(5, 10);
-                        sw = _ret;
-                        cw = _ret.Substring(3, 5);
-                        lw = _ret.Substring(0, 3);
-                        UInt32 a8 = UInt32.Parse(_ret.Substring(8, 1), System.Globalization.NumberStyles.HexNumber);
-                        UInt32 a9 = UInt32.Parse(_ret.Substring(9, 1), System.Globalization.NumberStyles.HexNumber);
+                        string fields = reply.Substring(5, 10);
+                        sw = fields;
+                        cw = fields.Substring(3, 5);
+                        lw = fields.Substring(0, 3);
+                        UInt32 fwhmHigh = UInt32.Parse(fields.Substring(8, 1), System.Globalization.NumberStyles.HexNumber);
+                        UInt32 fwhmLow = UInt32.Parse(fields.Substring(9, 1), System.Globalization.NumberStyles.HexNumber);
                         sw += ",  CW: " + float.Parse(cw) / 10;
                         sw += " , LWHM: " + float.Parse(lw) / 10;
-                        sw += " , FWHM: " + ((float)(((a8 << 4) + a9) / 10.0));
+                        sw += " , FWHM: " + (float)(((fwhmHigh << 4) + fwhmLow) / 10.0);
                         Console.WriteLine(sw);
                         retVal = (int)PolyMSG.MSG_NO_ERROR;
                     }

@@ -326,7 +326,7 @@ namespace SyveLix.SDK.DotNet
         /// <summary>
         /// env 파일 Path
         /// </summary>
-        private string pppPath = string.Empty;
+        private string dataFilePath = string.Empty;
         private string modelName = string.Empty;
         private string firmwareVersion = string.Empty;
         private string serialNumber = string.Empty;
@@ -419,9 +419,9 @@ namespace SyveLix.SDK.DotNet
         {
             if (sPort.IsOpen)
             {
-                var func = await WriteCommand("STA ?", COMMAND_TIME_OUT);
-                if (func != 0)
-                    return func;
+                var ret = await WriteCommand("STA ?", COMMAND_TIME_OUT);
+                if (ret != 0)
+                    return ret;
 
                 // Maps the device status code to message codes: 0 becomes initializing (4), 2
                 // becomes busy (5), 3 becomes ready (6), and any other value is treated as a lost
@@ -1136,12 +1136,12 @@ namespace SyveLix.SDK.DotNet
             // Returns -2 before touching any port if the calibration file is missing.
             if (!File.Exists(path))
                 return (int)PolyMSG.ERR_DEVICE_FILE_NOT_FOUND;
-            pppPath = path;
+            dataFilePath = path;
 
             try
             {
                 //Raman Filter Data 받아오기
-                ReadDataFile(pppPath);
+                ReadDataFile(dataFilePath);
 
                 string[] portNames = SerialPort.GetPortNames();
 
@@ -1900,10 +1900,10 @@ namespace SyveLix.SDK.DotNet
         /// <summary>
         /// 수신된 데이터(응답 메세지) 처리 하는 함수 
         /// </summary>
-        /// <param name="tmp"></param>
-        private void ProtocolPoly(string tmp)
+        /// <param name="reply"></param>
+        private void ProtocolPoly(string reply)
         {
-            string[] reTokens = tmp.Split(delimiterChars);
+            string[] reTokens = reply.Split(delimiterChars);
 
             // GoPos Response Message
             if (reTokens[0].StartsWith("GO") || reTokens[0].StartsWith("POS"))
@@ -1960,7 +1960,7 @@ namespace SyveLix.SDK.DotNet
             {
                 // The whole raw line, including its trailing carriage return, is kept as codeName.
                 // The firmware version is read later as its second delimited token.
-                codeName = tmp;
+                codeName = reply;
                 checkRcv--;
             }
             else if (reTokens[0].StartsWith("INFO"))
